@@ -1,0 +1,33 @@
+using PABCSystem;
+
+namespace PABCSystem
+{
+  /// <summary>
+  /// Each Read overload takes its target by ref, so the value read lands in the caller's variable.
+  /// </summary>
+  public interface IOSystem
+  {
+    int Peek();
+    char read_symbol();
+    void Read(ref int x);
+    void Read(ref double x);
+    void Read(ref char x);
+    void Read(ref string x);
+    void Read(ref byte x);
+    void Read(ref sbyte x);
+    void Read(ref short x);
+    void Read(ref ushort x);
+    void Read(ref uint x);
+    void Read(ref long x);
+    void Read(ref ulong x);
+    void Read(ref float x);
+    void Read(ref bool x);
+    void Read(ref System.Numerics.BigInteger x);
+    void readln();
+    string ReadLine();
+    string ReadLexem();
+    void write(object obj);
+    unsafe void write(void* p);
+    void writeln();
+  }
+}

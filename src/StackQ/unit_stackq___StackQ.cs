@@ -1,0 +1,165 @@
+using PABCSystem;
+
+namespace StackQ
+{
+	[StackQueue]
+	public class StackQ
+	{
+		/// <summary>
+		/// A zero top pointer means the stack is empty.
+		/// </summary>
+		public unsafe static Steck* TopSt = (Steck *)0;
+		
+		public unsafe static Steck* temp;
+		
+		public static char PendingChar;
+		
+		public static char Ch;
+		
+		public static string Str;
+		
+		public static bool EndProg = false;
+		
+		/// <summary>
+		/// A zero pointer means the queue is empty.
+		/// </summary>
+		public unsafe static Ochered* TopQ = (Ochered *)0;
+		
+		public static bool Initialized = false;
+		
+		public static void ResetStackQueue()
+		{
+		}
+		
+		public static void PrintStackMenu()
+		{
+			PABCSystem.PABCSystem.Writeln("1 - Добавить элемент в стек");
+			PABCSystem.PABCSystem.Writeln("2 - Удалить элемент из стека");
+			PABCSystem.PABCSystem.Writeln("3 - Показать содержимое стека");
+			PABCSystem.PABCSystem.Writeln("4 - Работа с очередью");
+			PABCSystem.PABCSystem.Writeln("5 - Конец программы");
+		}
+		
+		public static void PrintQueueMenu()
+		{
+			CRT.CrtConsole.ClrScr();
+			PABCSystem.PABCSystem.Writeln("1 - Добавить элемент в очередь");
+			PABCSystem.PABCSystem.Writeln("2 - Освободить элемент из очереди");
+			PABCSystem.PABCSystem.Writeln("3 - Показать содержимое очереди");
+			PABCSystem.PABCSystem.Writeln("4 - Возврат к стеку");
+		}
+		
+		public static void EnsureInitialized()
+		{
+			// The flag makes the setup below run once, however many times this is called.
+			if (!StackQ.Initialized)
+			{
+				StackQ.Initialized=true;
+				PABCSystem.PABCSystem.IsConsoleApplication = true;
+				PABCSystem.PABCSystem.__CONFIG__.Add("locale","ru");
+				PABCSystem.PABCSystem.__CONFIG__.Add("full_locale","ru-RU");
+				PABCSystem_implementation______.PABCSystem_implementation______.bj();
+				PABCExtensions_implementation______.PABCExtensions_implementation______.bo();
+				__RunMode_implementation______.__RunMode_implementation______.InitRunMode();
+				// CRT starts last, and it may halt the process.
+				CRT_implementation______.CRT_implementation______.InitCrtState();
+			}
+		}
+		
+		public static void ClearString()
+		{
+			StackQ.Str = "";
+		}
+		
+		/// <summary>
+		/// AllocHGlobal does not clear memory, so copying a zeroed array makes new nodes start with
+		/// zero fields and null links.
+		/// </summary>
+		public unsafe static void AllocateBuffer(ref void* ptr, int size)
+		{
+			ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(size).ToPointer();
+			byte[] data = new byte[size];
+			System.Runtime.InteropServices.Marshal.Copy(data,0,new System.IntPtr(ptr),size);
+		}
+		
+		/// <summary>
+		/// Nulls the caller's pointer so the same variable is not freed twice.
+		/// </summary>
+		public unsafe static void dispose(ref void* ptr, int size)
+		{
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(new System.IntPtr(ptr));
+			ptr = null;
+		}
+		
+		public class StackContext
+		{
+			public StackQ Owner;
+			/// <summary>
+			/// A pointer to the top pointer lets a helper replace the caller's stack top.
+			/// </summary>
+			public unsafe Steck** TopSt;
+			
+			private void InitFields()
+			{
+			}
+			
+			public StackContext()
+			{
+				InitFields();
+			}
+			
+			public class StackContextHolder
+			{
+				public StackQ.StackContext Context;
+				
+				private void InitFields()
+				{
+				}
+				
+				public StackContextHolder(StackQ.StackContext context)
+				{
+					Context = context;
+					InitFields();
+				}
+			}
+		}
+		
+		public class QueueContext
+		{
+			public StackQ Owner;
+			/// <summary>
+			/// A pointer to the top pointer lets a helper replace the caller's queue head.
+			/// </summary>
+			public unsafe Ochered** TopQ;
+			public unsafe Ochered* NewElQ;
+			
+			private void InitFields()
+			{
+			}
+			
+			public QueueContext()
+			{
+				InitFields();
+			}
+			
+			public class QueueContextHolder
+			{
+				public StackQ.QueueContext Context;
+				
+				private void InitFields()
+				{
+				}
+				
+				public QueueContextHolder(StackQ.QueueContext context)
+				{
+					Context = context;
+					InitFields();
+				}
+			}
+		}
+	}
+  
+  public class StackQueueAttribute : System.Attribute
+  {
+  }
+}
