@@ -91,6 +91,144 @@ namespace StackQ
 			ptr = null;
 		}
 		
+		public static void Main()
+		{
+			StackQ.EnsureInitialized();
+			CRT.CrtConsole.ClrScr();
+			StackQ.PrintStackMenu();
+			while (!StackQ.EndProg)
+			{
+				StackQ.Ch = CRT.CrtConsole.ReadKey();
+				switch (StackQ.Ch)
+				{
+					case '1': StackQ.AddSt(); break;
+					case '2': StackQ.DelSt(); break;
+					case '3': StackQ.ShowSt(); break;
+					case '4': StackQ.WorkQueue(); break;
+					case '5': StackQ.EndProg = true; break;
+				}
+			}
+		}
+		
+		public unsafe static void AddSt()
+		{
+			var context = new StackQ.StackContext();
+			fixed (Steck** top = &StackQ.TopSt)
+			{
+				context.TopSt = top;
+				PABCSystem.PABCSystem.Write("Введите элемент: ");
+				PABCSystem.PABCSystem.Readln(ref StackQ.PendingChar);
+				void* newEl = null;
+				StackQ.AllocateBuffer(ref newEl, sizeof(Steck));
+				((Steck*)newEl)->Elem = StackQ.PendingChar;
+				((Steck*)newEl)->Next = *context.TopSt;
+				*context.TopSt = (Steck*)newEl;
+			}
+		}
+		
+		public unsafe static void DelSt()
+		{
+			var context = new StackQ.StackContext();
+			fixed (Steck** top = &StackQ.TopSt)
+			{
+				context.TopSt = top;
+				if (*context.TopSt == (Steck*)0)
+					PABCSystem.PABCSystem.Writeln("Стек пуст");
+				else
+				{
+					void* oldEl = *context.TopSt;
+					PABCSystem.PABCSystem.Writeln("Удален элемент: ", (*context.TopSt)->Elem);
+					*context.TopSt = (*context.TopSt)->Next;
+					StackQ.dispose(ref oldEl, sizeof(Steck));
+				}
+			}
+		}
+		
+		public unsafe static void ShowSt()
+		{
+			if (StackQ.TopSt == (Steck*)0)
+				PABCSystem.PABCSystem.Writeln("Стек пуст");
+			else
+			{
+				StackQ.ClearString();
+				StackQ.temp = StackQ.TopSt;
+				while (StackQ.temp != (Steck*)0)
+				{
+					StackQ.Str += StackQ.temp->Elem + " ";
+					StackQ.temp = StackQ.temp->Next;
+				}
+				PABCSystem.PABCSystem.Writeln("Стек: " + StackQ.Str);
+			}
+		}
+		
+		public static void WorkQueue()
+		{
+			StackQ.PrintQueueMenu();
+			do
+			{
+				StackQ.Ch = CRT.CrtConsole.ReadKey();
+				switch (StackQ.Ch)
+				{
+					case '1': StackQ.AddQ(); break;
+					case '2': StackQ.DelQ(); break;
+					case '3': StackQ.ShowQ(); break;
+				}
+			}
+			while (StackQ.Ch != '4');
+			CRT.CrtConsole.ClrScr();
+			StackQ.PrintStackMenu();
+		}
+		
+		public unsafe static void AddQ()
+		{
+			var context = new StackQ.QueueContext();
+			fixed (Ochered** top = &StackQ.TopQ)
+			{
+				context.TopQ = top;
+				PABCSystem.PABCSystem.Write("Введите элемент: ");
+				PABCSystem.PABCSystem.Readln(ref StackQ.PendingChar);
+				void* newEl = null;
+				StackQ.AllocateBuffer(ref newEl, sizeof(Ochered));
+				context.NewElQ = (Ochered*)newEl;
+				context.NewElQ->Elem = StackQ.PendingChar;
+				if (*context.TopQ == (Ochered*)0)
+					*context.TopQ = context.NewElQ;
+				else
+				{
+					Ochered* last = *context.TopQ;
+					while (last->Next != (Ochered*)0)
+						last = last->Next;
+					last->Next = context.NewElQ;
+				}
+			}
+		}
+		
+		public unsafe static void DelQ()
+		{
+			if (StackQ.TopQ == (Ochered*)0)
+				PABCSystem.PABCSystem.Writeln("Очередь пуста");
+			else
+			{
+				void* oldEl = StackQ.TopQ;
+				PABCSystem.PABCSystem.Writeln("Освобожден элемент: ", StackQ.TopQ->Elem);
+				StackQ.TopQ = StackQ.TopQ->Next;
+				StackQ.dispose(ref oldEl, sizeof(Ochered));
+			}
+		}
+		
+		public unsafe static void ShowQ()
+		{
+			if (StackQ.TopQ == (Ochered*)0)
+				PABCSystem.PABCSystem.Writeln("Очередь пуста");
+			else
+			{
+				StackQ.ClearString();
+				for (Ochered* el = StackQ.TopQ; el != (Ochered*)0; el = el->Next)
+					StackQ.Str += el->Elem + " ";
+				PABCSystem.PABCSystem.Writeln("Очередь: " + StackQ.Str);
+			}
+		}
+		
 		public class StackContext
 		{
 			public StackQ Owner;
@@ -158,6 +296,24 @@ namespace StackQ
 			}
 		}
 	}
+  
+  /// <summary>
+  /// A node of the stack.
+  /// </summary>
+  public unsafe struct Steck
+  {
+    public char Elem;
+    public Steck* Next;
+  }
+  
+  /// <summary>
+  /// A node of the queue.
+  /// </summary>
+  public unsafe struct Ochered
+  {
+    public char Elem;
+    public Ochered* Next;
+  }
   
   public class StackQueueAttribute : System.Attribute
   {
