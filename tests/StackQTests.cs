@@ -15,7 +15,7 @@ public class StackQTests
     var output = new StringWriter();
     Console.SetIn(new StringReader(input));
     Console.SetOut(output);
-    PABCSystem_implementation______.PABCSystem_implementation______.bj();
+    PABCSystem_implementation______.PABCSystem_implementation______.InitSystem();
     action();
     return output.ToString().Replace("\r", "");
   }

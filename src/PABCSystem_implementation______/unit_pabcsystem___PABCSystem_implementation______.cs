@@ -7,7 +7,7 @@ namespace PABCSystem_implementation______
     /// <summary>
     /// The system unit's start: console input and output, and the program's arguments.
     /// </summary>
-    public static void bj()
+    public static void InitSystem()
     {
       PABCSystem.PABCSystem.CurrentIOSystem = new PABCSystem.ConsoleIOSystem();
       var args = System.Environment.GetCommandLineArgs();

@@ -58,8 +58,8 @@ namespace StackQ
 				PABCSystem.PABCSystem.IsConsoleApplication = true;
 				PABCSystem.PABCSystem.__CONFIG__.Add("locale","ru");
 				PABCSystem.PABCSystem.__CONFIG__.Add("full_locale","ru-RU");
-				PABCSystem_implementation______.PABCSystem_implementation______.bj();
-				PABCExtensions_implementation______.PABCExtensions_implementation______.bo();
+				PABCSystem_implementation______.PABCSystem_implementation______.InitSystem();
+				PABCExtensions_implementation______.PABCExtensions_implementation______.InitExtensions();
 				__RunMode_implementation______.__RunMode_implementation______.InitRunMode();
 				// CRT starts last, and it may halt the process.
 				CRT_implementation______.CRT_implementation______.InitCrtState();
