@@ -27,11 +27,11 @@ namespace CRT
 			{
 				var keyInfo = System.Console.ReadKey(true);
 				// A zero KeyChar marks a special key; its key code is kept for the next call.
-				if ((keyInfo.KeyChar) == PABCSystem.PABCSystem.Chr(0))
+				if (keyInfo.KeyChar == PABCSystem.PABCSystem.Chr(0))
 				{
 					CRT_implementation______.CRT_implementation______.nextkey = System.Convert.ToChar(keyInfo.Key);
 				}
-				return System.Convert.ToChar(keyInfo.KeyChar);
+				return keyInfo.KeyChar;
 			}
 		}
 	}

@@ -40,9 +40,8 @@ namespace CRT_implementation______
 		public static bool RedirectIOUnitUsed()
 		{
 			//   Попытка найти тип internal класса в сборке с именем заданного namespace модуля redirectio
-			System.Type typ = System.Reflection.Assembly.GetExecutingAssembly().GetType("__RedirectIOMode.__RedirectIOMode");
 			// The check goes by type name only, within the executing assembly.
-			return typ != null;
+			return System.Reflection.Assembly.GetExecutingAssembly().GetType("__RedirectIOMode.__RedirectIOMode") != null;
 		}
 		
 		static CRT_implementation______()

@@ -16,12 +16,9 @@ namespace __RunMode_implementation______
     
     public static void __InitModule()
     {
-      bool runModeEnabled;
-      runModeEnabled = true;
       // The setup runs only when the first argument is the "[RUNMODE]" marker and the executing
       // assembly is not a DLL; otherwise arguments are left untouched.
       if(PABCSystem.PABCSystem.CommandLineArgs().Length > 0 
-&& runModeEnabled 
 && PABCSystem.PABCSystem.CommandLineArgs()[0] == "[RUNMODE]" 
 && !PABCSystem.PABCSystem.ExecuteAssemlyIsDll())
       {
@@ -37,7 +34,7 @@ namespace __RunMode_implementation______
         // Shifts the arguments left to drop the marker, so ["[RUNMODE]", "a"] becomes ["a"].
         for (int i = 1; i < PABCSystem.PABCSystem._CommandLineArgs.Length; i++)
           {
-            _args[i-1] = (string)(PABCSystem.PABCSystem._CommandLineArgs[i]);
+            _args[i-1] = PABCSystem.PABCSystem._CommandLineArgs[i];
           }
         PABCSystem.PABCSystem._CommandLineArgs = _args;
       }
